@@ -1,0 +1,10 @@
+/// <summary>
+/// Lighting effect a fixture plays.
+/// </summary>
+public enum LightMode
+{
+    Strobe,
+    RandomStrobe,
+    Bump,
+    ColorBump
+}

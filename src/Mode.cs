@@ -1,0 +1,8 @@
+/// <summary>
+/// Direction of a light fade.
+/// </summary>
+public enum Mode
+{
+    FadeIn,
+    FadeOut
+}
