@@ -43,9 +43,9 @@ public static class Scheduler
 			return;
 		}
 		
-		// GetComponentsInChildren skips inactive objects, so renderers under objects that are
-		// still inactive are not collected.
-		foreach (Renderer r in target.GetComponentsInChildren<Renderer>()) {
+		// Includes inactive objects: Active's Enter runs while its object's activation is still
+		// queued, so the object is inactive here.
+		foreach (Renderer r in target.GetComponentsInChildren<Renderer>(true)) {
 			enable2.Add (r);
 		}
 	}
