@@ -27,7 +27,7 @@ public class TextEffect : TimedNode
 
 
 
-    public void OnAwake()
+    public void Awake()
     {
         List<GameObject> children = new List<GameObject>();
         foreach (Transform child in transform) {
