@@ -44,6 +44,12 @@ public class LightController : MonoBehaviour
 				}
 				break;
 			case LightMode.RandomStrobe:
+				foreach (Light light in fixtures) {
+					// Each fixture and its flare are switched on or off together, at random.
+					bool on = Random.value < 0.5f;
+					light.enabled = on;
+					light.GetComponent<LensFlare> ().enabled = on;
+				}
 				break;
 			case LightMode.Bump:
 				int i = 0;
