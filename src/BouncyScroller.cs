@@ -104,7 +104,7 @@ public class BouncyScroller : MonoBehaviour
 		}
 
 		//destroy every letter which is out of reach
-		if (Mathf.Abs (gameObject.transform.position.x - letters [0].g.transform.position.x) > destroyDistance) {
+		if (letters.Count > 0 && Mathf.Abs (gameObject.transform.position.x - letters [0].g.transform.position.x) > destroyDistance) {
 			// Only the oldest letter is checked, and at most one is removed per frame; letters
 			// move in lockstep, so the oldest is the farthest.
 			Destroy (letters [0].g);

@@ -63,6 +63,8 @@ public class TextTests
 			System.Console.SetOut (console);
 		}
 		Assert.Contains ("Could not load spritesheet", log.ToString ());
+		// Frames before the first spawn, and a scroller whose spawns fail, have no letter to check.
+		Assert.DoesNotContain ("BouncyScroller.Update", log.ToString ());
 	}
 
 	static GameObject Template ()
