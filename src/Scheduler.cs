@@ -13,8 +13,8 @@ public static class Scheduler
 	static List<Behaviour> enable = new List<Behaviour> ();
 	static List<Behaviour> disable = new List<Behaviour> ();
 	
-	static List<Renderer> enable2 = new List<Renderer> ();
-	static List<Renderer> disable2 = new List<Renderer> ();
+	static List<Renderer> enableRenderers = new List<Renderer> ();
+	static List<Renderer> disableRenderers = new List<Renderer> ();
 	
 	/// <summary>
 	/// Caps activations and deactivations per Update, and the rest wait: 50 queued activations take
@@ -37,7 +37,7 @@ public static class Scheduler
 		if (!recursive) {
 			Renderer renderer = target.GetComponent<Renderer> ();
 			if (renderer) {
-				enable2.Add (renderer);
+				enableRenderers.Add (renderer);
 			}
 			
 			return;
@@ -46,7 +46,7 @@ public static class Scheduler
 		// Includes inactive objects: Active's Enter runs while its object's activation is still
 		// queued, so the object is inactive here.
 		foreach (Renderer r in target.GetComponentsInChildren<Renderer>(true)) {
-			enable2.Add (r);
+			enableRenderers.Add (r);
 		}
 	}
 	
@@ -55,14 +55,14 @@ public static class Scheduler
 		if (!recursive) {
 			Renderer renderer = target.GetComponent<Renderer> ();
 			if (renderer) {
-				disable2.Add (renderer);
+				disableRenderers.Add (renderer);
 			}
 			
 			return;
 		}
 		
 		foreach (Renderer r in target.GetComponentsInChildren<Renderer>()) {
-			disable2.Add (r);
+			disableRenderers.Add (r);
 		}
 	}
 	
@@ -121,10 +121,10 @@ public static class Scheduler
 		}
 		enable.Clear ();
 
-		for (int i=0; i<enable2.Count; i++) {
-			enable2 [i].enabled = true;
+		for (int i=0; i<enableRenderers.Count; i++) {
+			enableRenderers [i].enabled = true;
 		}
-		enable2.Clear ();
+		enableRenderers.Clear ();
 
 		// Deactivate objects
 
@@ -145,9 +145,9 @@ public static class Scheduler
 		}
 		disable.Clear ();
 
-		for (int i=0; i<disable2.Count; i++) {
-			disable2 [i].enabled = false;
+		for (int i=0; i<disableRenderers.Count; i++) {
+			disableRenderers [i].enabled = false;
 		}
-		disable2.Clear ();
+		disableRenderers.Clear ();
 	}
 }
