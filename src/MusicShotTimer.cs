@@ -28,7 +28,7 @@ public class MusicShotTimer : MonoBehaviour {
         // Ending the track or pressing Escape ends the show.
         if(!GetComponent<AudioSource>().isPlaying)
             Application.Quit();
-        if(Input.GetKey((KeyCode.Escape)))
+        if(Input.GetKey(KeyCode.Escape))
             Application.Quit();
         Timeline.Update((float)(AudioSettings.dspTime-offset));
         Scheduler.Update();
